@@ -1,0 +1,66 @@
+using UnityEngine;
+
+public class SpawnerManager : MonoBehaviour
+{
+    public GameObject[] fruitList;
+    bool spawnedThisFrame;
+    public float randomSpreadX;
+    int mergedThisFrame;
+    SoundPlayer soundPlayer; 
+
+    private void Start()
+    {
+        soundPlayer= FindObjectOfType<SoundPlayer>();
+    }
+    /// <summary>
+    /// type picks the prefab; typeToSpawn is negative for drops and the merged type for merges,
+    /// used for pitch.
+    /// </summary>
+    public void SpawnFruit(int type, Vector2 pos, int typeToSpawn)
+    {
+
+        // Only one fruit is spawned per frame; further calls in the same frame are ignored.
+        if (!spawnedThisFrame)
+        {
+            if (typeToSpawn >= 0)// if its a merge (not a drop)
+            {
+                soundPlayer.PlayMergeSound(typeToSpawn);
+            }
+            
+            GameObject newFruit = Instantiate(fruitList[type], pos, Quaternion.identity);
+            spawnedThisFrame = true;
+            // Adds a random horizontal offset within ±randomSpreadX.
+            newFruit.transform.position = new Vector2(newFruit.transform.position.x + Random.Range(-randomSpreadX,randomSpreadX), newFruit.transform.position.y);
+        }
+    }
+
+    private void Update()
+    {
+        // Cleared in Update so the spawn and merge limits apply per rendered frame.
+        if(spawnedThisFrame)
+        {
+            spawnedThisFrame = false;
+        }
+        if (mergedThisFrame > 0)
+        {
+            mergedThisFrame = 0;
+        }
+    }
+
+    public void ChangeSkin(Sprite[] sprites)
+    {
+        for (int i = 0; i < fruitList.Length; i++)
+        {
+            fruitList[i].GetComponent<SpriteRenderer>().sprite = sprites[i];
+        }
+    }
+
+    public void IncrementMerge()
+    {
+        mergedThisFrame++;
+    }
+    public int GetMergedThisFrame()
+    {
+        return mergedThisFrame;
+    }
+}
