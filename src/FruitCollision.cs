@@ -40,7 +40,7 @@ public class FruitCollision : MonoBehaviour{
                 spawner.IncrementMerge();
                 // Index of the next larger fruit in FruitType order.
                 int aux = (int)type + 1;
-                updateScore.AddScore(aux);
+                updateScore.AddScore((int)type);
                 // A watermelon pair (aux 11) scores but spawns nothing, so both fruits simply
                 // disappear.
                 if (aux < 11)
