@@ -49,7 +49,7 @@ public class FruitCollision : MonoBehaviour{
                     Vector2 point = Vector2.Lerp(collision.gameObject.transform.position, transform.position, .5f);
                     
                     spawner.SpawnFruit(aux,point, aux); // aux stands for the fruit spawned
-                    mergeImpact.Impact(point,aux*20000,aux);
+                    mergeImpact.Impact(point,aux,aux*20000);
 
                 }
                 

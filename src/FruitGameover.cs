@@ -4,7 +4,7 @@ public class FruitGameover : MonoBehaviour
 {
     private float maxY = 2f;
     public GameoverManager manager;
-    private float timer = 2f;
+    private float timer = 3f;
     private void Start()
     {
         manager = FindObjectOfType<GameoverManager>();

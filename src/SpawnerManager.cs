@@ -19,16 +19,17 @@ public class SpawnerManager : MonoBehaviour
     public void SpawnFruit(int type, Vector2 pos, int typeToSpawn)
     {
 
-        // Only one fruit is spawned per frame; further calls in the same frame are ignored.
-        if (!spawnedThisFrame)
+        // Only one merged fruit is spawned per frame; further merges in the same frame are ignored,
+        // while a drop always spawns.
+        if (!spawnedThisFrame || typeToSpawn < 0)
         {
             if (typeToSpawn >= 0)// if its a merge (not a drop)
             {
                 soundPlayer.PlayMergeSound(typeToSpawn);
+                spawnedThisFrame = true;
             }
             
             GameObject newFruit = Instantiate(fruitList[type], pos, Quaternion.identity);
-            spawnedThisFrame = true;
             // Adds a random horizontal offset within ±randomSpreadX.
             newFruit.transform.position = new Vector2(newFruit.transform.position.x + Random.Range(-randomSpreadX,randomSpreadX), newFruit.transform.position.y);
         }

@@ -132,7 +132,7 @@ public class GameTests
         Place(cherry, -0.7f, -2);
         Example.Command("wait 1");
         Example.Command("drop");
-        Example.Command("wait 99");
+        Example.Command("wait 149");
         Assert.Null(Find("Gameover screen"));
         Example.Command("wait 3");
         Assert.NotNull(Find("Gameover screen"));
@@ -143,13 +143,13 @@ public class GameTests
         Example.Command("click Play");
         Assert.Equal("1", Text("Best score text"));
         Example.Command("drop");
-        Example.Command("wait 102");
+        Example.Command("wait 152");
         Assert.NotNull(Find("Gameover screen"));
         Assert.Equal(1, PlayerPrefs.GetInt("HighScore"));
     }
 
-    // Three touching cherries and a drop in one frame: one pair merges, one fruit is spawned and
-    // one score counts.
+    // Three touching cherries and a drop in one frame: one pair merges, one merged fruit is spawned,
+    // one score counts and the drop still spawns its fruit.
     [Fact]
     public void OneMergeSpawnAndScorePerFrame()
     {
@@ -157,8 +157,11 @@ public class GameTests
         Place(cherry, -1, -2);
         Place(cherry, -0.8f, -2);
         Place(cherry, -0.9f, -1.8f);
+        string held = Held("Fruit holder").sprite.name;
         Example.Command("drop");
-        Assert.Equal(new[] { cherry, strawberry }, All<FruitCollision>().Select(f => f.type));
+        FruitCollision[] fruits = All<FruitCollision>();
+        Assert.Equal(new[] { cherry, strawberry }, fruits.Take(2).Select(f => f.type));
+        Assert.Equal(held, fruits[2].GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal("1", Text("Score text"));
     }
 
