@@ -39,17 +39,17 @@ public class FruitCollision : MonoBehaviour{
             {
                 spawner.IncrementMerge();
                 // Index of the next larger fruit in FruitType order.
-                int aux = (int)type + 1;
+                int mergedType = (int)type + 1;
                 updateScore.AddScore((int)type);
-                // A watermelon pair (aux 11) scores but spawns nothing, so both fruits simply
+                // A watermelon pair (mergedType 11) scores but spawns nothing, so both fruits simply
                 // disappear.
-                if (aux < 11)
+                if (mergedType < 11)
                 {                
                     // The merged fruit appears halfway between the two colliding fruits.
                     Vector2 point = Vector2.Lerp(collision.gameObject.transform.position, transform.position, .5f);
                     
-                    spawner.SpawnFruit(aux,point, aux); // aux stands for the fruit spawned
-                    mergeImpact.Impact(point,aux,aux*20000);
+                    spawner.SpawnFruit(mergedType,point, mergedType);
+                    mergeImpact.Impact(point,mergedType,mergedType*20000);
 
                 }
                 

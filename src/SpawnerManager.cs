@@ -13,19 +13,19 @@ public class SpawnerManager : MonoBehaviour
         soundPlayer= FindObjectOfType<SoundPlayer>();
     }
     /// <summary>
-    /// type picks the prefab; typeToSpawn is negative for drops and the merged type for merges,
+    /// type picks the prefab; mergedType is negative for drops and the merged type for merges,
     /// used for pitch.
     /// </summary>
-    public void SpawnFruit(int type, Vector2 pos, int typeToSpawn)
+    public void SpawnFruit(int type, Vector2 pos, int mergedType)
     {
 
         // Only one merged fruit is spawned per frame; further merges in the same frame are ignored,
         // while a drop always spawns.
-        if (!spawnedThisFrame || typeToSpawn < 0)
+        if (!spawnedThisFrame || mergedType < 0)
         {
-            if (typeToSpawn >= 0)// if its a merge (not a drop)
+            if (mergedType >= 0)// if its a merge (not a drop)
             {
-                soundPlayer.PlayMergeSound(typeToSpawn);
+                soundPlayer.PlayMergeSound(mergedType);
                 spawnedThisFrame = true;
             }
             
