@@ -29,8 +29,8 @@ public class SkinPreviewMenu : MonoBehaviour
             
             // Copied into a local so each listener keeps its own index instead of sharing the loop
             // variable.
-            int aux = i;
-            bt.onClick.AddListener(()=> menuButtons.ChangeActiveSkin(aux));
+            int skinIndex = i;
+            bt.onClick.AddListener(()=> menuButtons.ChangeActiveSkin(skinIndex));
         }
     }
 }

@@ -16,12 +16,12 @@ public class UpdateScore : MonoBehaviour
     {
         pbText.text = PlayerPrefs.GetInt("HighScore").ToString();
     }
-    public void AddScore(int FruitType)
+    public void AddScore(int type)
     {
         
         // Only one score gain counts per frame, and out-of-range indices are ignored.
-        if(!updatedThisFrame && FruitType >= 0 && FruitType < points.Length){
-            score+= points[FruitType];
+        if(!updatedThisFrame && type >= 0 && type < points.Length){
+            score+= points[type];
             scoreText.text = score.ToString();
             updatedThisFrame = true;
         }
