@@ -55,7 +55,7 @@ public class CloudMovement : MonoBehaviour
     public void UpdateBoundaries(Transform drop)
     {
         // Half the fruit's x scale, used as its radius for the wall clearance.
-        float dropSize = (float)drop.localScale.x / 2;
+        float dropSize = drop.localScale.x / 2;
         // Example: wall at -3 with scale 1, fruit scale 1, safeDistance 0.1 gives minX = -3 + 0.5
         // + 0.5 + 0.1 = -1.9.
         minX = wallLeft.position.x + dropSize + (wallLeft.localScale.x / 2) + safeDistance;
