@@ -13,8 +13,7 @@ public class SpawnerManager : MonoBehaviour
         soundPlayer= FindObjectOfType<SoundPlayer>();
     }
     /// <summary>
-    /// type picks the prefab; mergedType is negative for drops and the merged type for merges,
-    /// used for pitch.
+    /// type picks the prefab; mergedType is negative for drops and, for merges, sets the pitch.
     /// </summary>
     public void SpawnFruit(int type, Vector2 pos, int mergedType)
     {
